@@ -37,16 +37,21 @@ public class HudController : MonoBehaviour {
   void HandleSpeed () {
     // The scale scrolls one unit per unit of speed, so the current value stays at the panel
     // origin.
+    speed = rb.velocity.magnitude * fakeSpeedMuliplier;
+    labelAirSpeed.text = Mathf.Ceil(speed).ToString();
     panelHudSpeedSteps.localPosition = new Vector3(panelHudSpeedSteps.localPosition.x,speed *-1,panelHudSpeedSteps.localPosition.z);
   }
 
   void HandleAltitiude () {
+    altitiude = vehicle.transform.position.y * fakeAltitideMultiplier;
+    labelAlititude.text = Mathf.Ceil(altitiude).ToString();
     panelHudAltSteps.localPosition = new Vector3(panelHudAltSteps.localPosition.x,altitiude *-1,panelHudAltSteps.localPosition.z);
   }
   void HandleCompass () {
     direction = vehicle.transform.localEulerAngles.y;
     // Ceil rounds the heading up, so 12.1 shows as 13.
     labelCompass.text = Mathf.Ceil(direction).ToString();
+    panelHudCompassSteps.localPosition = new Vector3(direction *-1,panelHudCompassSteps.localPosition.y,panelHudCompassSteps.localPosition.z);
   }
   void HandleHorizon () {
     // The horizon turns against the roll and eases 10 * deltaTime of the way toward it each frame.
