@@ -23,20 +23,20 @@ public class HudTests {
 
   [Fact]
   public void FlightTurnsAndDrivesThePlaneAndTheHudFollows () {
-    foreach (string line in new[] { "50 mouse0", "10 E", "10 Vertical=1", "10 Horizontal=1" }) {
+    foreach (string line in new[] { "50 mouse0", "10 E", "10 Vertical=-1", "10 Horizontal=1" }) {
       s.Run(line);
     }
     string[] shown = s.Run("60").Split();
     HudController h = s.hud;
     Quaternion rotation = s.plane.transform.rotation;
     Vector3 velocity = s.plane.GetComponent<Rigidbody>().velocity;
-    Near(new Vector3(20, 20, 340), rotation.eulerAngles);
+    Near(new Vector3(340, 20, 340), rotation.eulerAngles);
     Near(rotation * Vector3.forward * 10, velocity);
     float speed = velocity.magnitude * h.fakeSpeedMuliplier, altitude = s.plane.transform.position.y * h.fakeAltitideMultiplier;
     float[] expected = { Mathf.Ceil(speed), Mathf.Ceil(altitude), Mathf.Ceil(h.direction), -speed, -altitude, -h.direction };
     Assert.Equal(expected.Select(v => $"{v}"), shown.Take(3).Concat(shown.Skip(5).Take(3)));
     Assert.Equal(20, h.panelHudHorizon.localRotation.eulerAngles.z, 0.01);
-    Assert.Equal(400, h.panelHudHorizonSteps.localPosition.y, 0.1);
+    Assert.Equal(-400, h.panelHudHorizonSteps.localPosition.y, 0.1);
   }
 
   [Fact]
