@@ -173,6 +173,7 @@ public static class Engine {
 
   public static void Clear () {
     all.Clear();
+    started.Clear();
     Input.state.Clear();
   }
 
