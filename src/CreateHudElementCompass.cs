@@ -5,7 +5,7 @@ public class CreateHudElementCompass : CreateHudElement {
   void Start () {
     //Instantiate Each Hud Ladder Object
     for (int i = 0; i < numberOfLadderImages; i++) {
-      RectTransform  myImageTemp = (RectTransform ) Instantiate(image);
+      RectTransform myImageTemp = Instantiate(image);
       myImageTemp.transform.parent = this.gameObject.transform;
       myImageTemp.localPosition = new Vector3(imageStartXpos,imageStartYpos, 0);
       //Set Text of the Instance
