@@ -28,7 +28,6 @@ public class SimpleFlight : MonoBehaviour {
     Quaternion deltaRotation = Quaternion.identity;
     float deltaRotationx = 0;
     float deltaRotationy = 0;
-    float deltaRotationz = 0;
     // The inspector value is discarded each step, so yaw applies only while Q or E is held; E wins
     // if both are held.
     rudder = 0;
