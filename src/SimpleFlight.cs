@@ -26,14 +26,14 @@ public class SimpleFlight : MonoBehaviour {
 
   void FixedUpdate () {
     Quaternion deltaRotation = Quaternion.identity;
-    float deltaRotationx = 0;
-    float deltaRotationy = 0;
+    float deltaRoll = 0;
+    float deltaPitch = 0;
     // The inspector value is discarded each step, so yaw applies only while Q or E is held; E wins
     // if both are held.
     rudder = 0;
 
-    deltaRotationx = (Input.GetAxis("Horizontal") * (Time.fixedDeltaTime * rotation) );
-    deltaRotationy = (Input.GetAxis("Vertical") * (Time.fixedDeltaTime * rotation) ) * -1 ;
+    deltaRoll = (Input.GetAxis("Horizontal") * (Time.fixedDeltaTime * rotation) );
+    deltaPitch = (Input.GetAxis("Vertical") * (Time.fixedDeltaTime * rotation) ) * -1 ;
 
     if (Input.GetKey(KeyCode.Q)) {
       rudder = -1 *(Time.fixedDeltaTime * rotation);
@@ -43,7 +43,7 @@ public class SimpleFlight : MonoBehaviour {
     }
 
     // The angles are applied in local space: Horizontal rolls, Vertical pitches, and rudder yaws.
-    deltaRotation.eulerAngles = new Vector3(-deltaRotationy,rudder,-deltaRotationx);
+    deltaRotation.eulerAngles = new Vector3(-deltaPitch,rudder,-deltaRoll);
     GetComponent<Rigidbody>().rotation *= deltaRotation;
 
     Vector3 thrust = Vector3.forward;
